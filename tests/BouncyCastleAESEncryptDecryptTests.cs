@@ -1,25 +1,42 @@
+using System.Linq;
+using System.Threading.Tasks;
 using BouncyCastleAESEncryption;
 using Org.BouncyCastle.Crypto;
 using Xunit;
 
-// Known values from: printf %s 'Hello, World! 123' | openssl enc -aes-128-ecb -K $(printf %s 0123456789abcdef | xxd -p) -base64
+// Known values from: printf %s 'Hello, World! 123' (or the UTF-8 'Crème brûlée') | openssl enc -aes-128-ecb -K $(printf %s 0123456789abcdef | xxd -p) -base64
 public class BouncyCastleAESEncryptDecryptTests
 {
     const string Key = "0123456789abcdef";
     const string Cipher = "3irAKkOCE6a7nNNtNcbgf8MQxPuKn/LBXajeJdXIym0=";
 
-    [Fact]
-    public void EncryptGivesKnownCipherText() =>
-        Assert.Equal(Cipher, BouncyCastleAESEncryptDecrypt.Encrypt("Hello, World! 123", Key));
+    [Theory]
+    [InlineData("Hello, World! 123", Cipher)]
+    [InlineData("Crème brûlée", "x0+dBi//m5e3nNvBKQfbEw==")]
+    public void EncryptGivesKnownCipherText(string text, string cipher) =>
+        Assert.Equal(cipher, BouncyCastleAESEncryptDecrypt.Encrypt(text, Key));
 
-    [Fact]
-    public void DecryptGivesKnownText() =>
-        Assert.Equal("Hello, World! 123", BouncyCastleAESEncryptDecrypt.Decrypt(Cipher, Key));
+    [Theory]
+    [InlineData("Hello, World! 123", Cipher)]
+    [InlineData("Crème brûlée", "x0+dBi//m5e3nNvBKQfbEw==")]
+    public void DecryptGivesKnownText(string text, string cipher) =>
+        Assert.Equal(text, BouncyCastleAESEncryptDecrypt.Decrypt(cipher, Key));
 
     [Fact]
     public void DecryptWithWrongKeyOrDamagedInputThrows()
     {
         Assert.Throws<CryptoException>(() => BouncyCastleAESEncryptDecrypt.Decrypt(Cipher, "fedcba9876543210"));
         Assert.Throws<CryptoException>(() => BouncyCastleAESEncryptDecrypt.Decrypt(Cipher.Substring(0, 24), Key));
+    }
+
+    [Fact]
+    public void ConcurrentCallsWithOtherKeysKeepTheirOwnResults()
+    {
+        string text = new string('a', 1000);
+        Task.WaitAll(new[] { Key, "fedcba9876543210" }.Select(key => Task.Factory.StartNew(() =>
+        {
+            for (int i = 0; i < 2000; i++)
+                Assert.Equal(text, BouncyCastleAESEncryptDecrypt.Decrypt(BouncyCastleAESEncryptDecrypt.Encrypt(text, key), key));
+        }, TaskCreationOptions.LongRunning)).ToArray());
     }
 }

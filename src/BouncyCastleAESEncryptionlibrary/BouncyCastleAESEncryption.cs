@@ -33,7 +33,7 @@ namespace BouncyCastleAESEncryption
 			try
 			{
                 _padding = new Pkcs7Padding();
-				byte[] encrypted = BouncyCastleCrypto(true, _encoding.GetBytes(strPlainText), strKey);
+				byte[] encrypted = BouncyCastleCrypto(true, Encoding.UTF8.GetBytes(strPlainText), strKey);
 				return Convert.ToBase64String(encrypted);
             }
 			catch (CryptoException ex)
@@ -56,7 +56,7 @@ namespace BouncyCastleAESEncryption
 			{
                 _padding = new Pkcs7Padding();
 				byte[] plainBytes = BouncyCastleCrypto(false, Convert.FromBase64String(strEncryptedText), strKey);
-				return _encoding.GetString(plainBytes);
+				return Encoding.UTF8.GetString(plainBytes);
 			}
 			catch (CryptoException ex)
 			{
@@ -66,18 +66,21 @@ namespace BouncyCastleAESEncryption
 
         private static byte[] BouncyCastleCrypto(bool bForEncrypt, byte[] input, string strKey)
 		{
-			try
+			lock (_blockCipher)
 			{
-				_cipher = _padding == null ? new PaddedBufferedBlockCipher(_blockCipher) : new PaddedBufferedBlockCipher(_blockCipher, _padding);
-				byte[] keyByte = _encoding.GetBytes(strKey);
-				_cipher.Init(bForEncrypt, new KeyParameter(keyByte));
-			}
-			catch (CryptoException ex)
-			{
-				throw new CryptoException(ex.ToString());
-			}
+				try
+				{
+					_cipher = _padding == null ? new PaddedBufferedBlockCipher(_blockCipher) : new PaddedBufferedBlockCipher(_blockCipher, _padding);
+					byte[] keyByte = _encoding.GetBytes(strKey);
+					_cipher.Init(bForEncrypt, new KeyParameter(keyByte));
+				}
+				catch (CryptoException ex)
+				{
+					throw new CryptoException(ex.ToString());
+				}
 
-			return _cipher.DoFinal(input);
+				return _cipher.DoFinal(input);
+			}
 		}
 
     }
