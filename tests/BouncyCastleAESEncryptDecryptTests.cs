@@ -30,10 +30,10 @@ public class BouncyCastleAESEncryptDecryptTests
     }
 
     [Fact]
-    public void ConcurrentCallsWithOtherKeysKeepTheirOwnResults()
+    public async Task ConcurrentCallsWithOtherKeysKeepTheirOwnResults()
     {
         string text = new string('a', 1000);
-        Task.WaitAll(new[] { Key, "fedcba9876543210" }.Select(key => Task.Factory.StartNew(() =>
+        await Task.WhenAll(new[] { Key, "fedcba9876543210" }.Select(key => Task.Factory.StartNew(() =>
         {
             for (int i = 0; i < 2000; i++)
                 Assert.Equal(text, BouncyCastleAESEncryptDecrypt.Decrypt(BouncyCastleAESEncryptDecrypt.Encrypt(text, key), key));
