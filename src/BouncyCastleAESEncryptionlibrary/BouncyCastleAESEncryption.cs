@@ -8,7 +8,7 @@ using System.Text;
 
 /// <remarks>
 /// Descriptions:
-/// Based on the AES encryption extablished by Bouncy Castle Crypto foundations https://www.bouncycastle.org/csharp/
+/// Based on the AES encryption established by Bouncy Castle Crypto foundations https://www.bouncycastle.org/csharp/
 /// The key size follows the length of the Key string.
 /// Dependencies are BouncyCastle.Crypto.dll file
 /// </remarks>
